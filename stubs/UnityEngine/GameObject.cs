@@ -34,7 +34,7 @@ namespace UnityEngine {
 			Engine.objects.Add (this);
 		}
 
-		public Component AddComponent (Type type) {
+		internal Component AddComponent (Type type) {
 			Component component = (Component)Activator.CreateInstance (type);
 			component.gameObject = this;
 			components.Add (component);
