@@ -22,9 +22,6 @@ public static class Program {
 
 	static bool Run (string[] words) {
 		string command = words.Length > 0 ? words[0] : "";
-		float[] xyz = Numbers (words, 1);
-		bool vector = xyz != null && xyz.Length == 3;
-		GameObject player = GameObject.Find ("Player");
 		switch (command) {
 		case "frames":
 			int count = 1;
@@ -52,14 +49,15 @@ public static class Program {
 			Input.SetAxis (words[1], value[0]);
 			return true;
 		case "accel":
-			if (!vector)
-				return false;
-			Input.acceleration = new Vector3 (xyz[0], xyz[1], xyz[2]);
-			return true;
 		case "move":
-			if (!vector || player == null)
+			float[] xyz = Numbers (words, 1);
+			GameObject player = GameObject.Find ("Player");
+			if (xyz == null || xyz.Length != 3 || command == "move" && player == null)
 				return false;
-			player.transform.position = new Vector3 (xyz[0], xyz[1], xyz[2]);
+			if (command == "accel")
+				Input.acceleration = new Vector3 (xyz[0], xyz[1], xyz[2]);
+			else
+				player.transform.position = new Vector3 (xyz[0], xyz[1], xyz[2]);
 			return true;
 		case "touch":
 			GameObject trigger = words.Length == 3 ? GameObject.Find (words[1]) : null;
@@ -74,7 +72,7 @@ public static class Program {
 
 	// The numbers from words[start] on, or null where one is not a number.
 	static float[] Numbers (string[] words, int start) {
-		float[] numbers = new float[Math.Max (0, words.Length - start)];
+		float[] numbers = new float[words.Length - start];
 		for (int i = 0; i < numbers.Length; i++)
 			if (!float.TryParse (words[start + i], out numbers[i]))
 				return null;
