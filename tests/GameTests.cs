@@ -14,11 +14,20 @@ public class GameTests {
 			Engine.Frame ();
 	}
 
-	// Through the intro and the menu's button into the first level, started.
-	static void Play (string button, bool mobile = false) {
+	// From a fresh start through the intro to the main menu.
+	static void Menu (bool mobile) {
 		Scenes.Start (mobile);
 		Frames (5);
+	}
+
+	static void Click (string button) {
 		GameObject.Find ("Main Menu").SendMessage (button);
+	}
+
+	// Through the menu's button into the first level, started.
+	static void Play (string button) {
+		Menu (false);
+		Click (button);
 		Frames (2);
 	}
 
@@ -57,8 +66,7 @@ public class GameTests {
 
 	[Fact]
 	public void IntroReachesMainMenuKeepingGameController () {
-		Scenes.Start (false);
-		Frames (5);
+		Menu (false);
 		Assert.Equal ("Main Menu", Application.loadedLevelName);
 		Assert.NotNull (GameObject.Find ("Game Controller"));
 	}
@@ -76,9 +84,8 @@ public class GameTests {
 
 	[Fact]
 	public void MenuQuitEndsProgram () {
-		Scenes.Start (false);
-		Frames (5);
-		GameObject.Find ("Main Menu").SendMessage ("quit");
+		Menu (false);
+		Click ("quit");
 		Assert.True (Application.quitCalled);
 	}
 
@@ -123,10 +130,9 @@ public class GameTests {
 
 	[Fact]
 	public void AccelerometerChangeSinceLevelStartTiltsBoardOnMobile () {
-		Scenes.Start (true);
+		Menu (true);
 		Input.acceleration = new Vector3 (0.5f, 0, 0.2f);
-		Frames (5);
-		GameObject.Find ("Main Menu").SendMessage ("startEasy");
+		Click ("startEasy");
 		Frames (2);
 		Input.SetAxis ("Horizontal", 1);
 		Input.acceleration = new Vector3 (1.5f, 0, 0.2f);
@@ -198,9 +204,8 @@ public class GameTests {
 
 	[Fact]
 	public void StartPointHidesItsMarkerOnceLevelStarts () {
-		Scenes.Start (false);
-		Frames (5);
-		GameObject.Find ("Main Menu").SendMessage ("startEasy");
+		Menu (false);
+		Click ("startEasy");
 		Frames (1);
 		Assert.NotNull (GameObject.Find ("Start Point/Marker"));
 		Frames (1);
