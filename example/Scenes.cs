@@ -26,7 +26,7 @@ public static class Scenes {
 			GameObject startPoint = new GameObject ("Start Point", typeof(StartPoint));
 			startPoint.transform.position = new Vector3 (0, 1, -4);
 			new GameObject ("Marker").transform.SetParent (startPoint.transform);
-			GameObject player = new GameObject ("Player", typeof(PlayerController), typeof(Collider));
+			GameObject player = new GameObject ("Player", typeof(PlayerController), typeof(Collider), typeof(Rigidbody));
 			player.tag = "Player";
 			player.transform.position = startPoint.transform.position;
 			new GameObject ("Goal", typeof(GoalPoint), typeof(Collider)).transform.position = new Vector3 (0, 1, 4);

@@ -153,6 +153,7 @@ public class GameController : MonoBehaviour {
 		// Restarts the one second hold before fading begins; a second fall during a fade restores
 		// full opacity.
 		ballOutTimer = Time.time;
+		ballOutTrans = 1.0f;
 	}
 
 	/* Called if control box hits goal */

@@ -20,8 +20,9 @@ public class PlayerController : MonoBehaviour {
 	    if (this.transform.position.y < -50 || this.transform.position.y > 50)
         {
             gameOverlord.GetComponent<GameController>().BallOut();
-            // Only position is reset; any speed the ball had is untouched here.
+            // Position and speed are reset, so the ball does not carry its fall into the board.
             this.transform.position = startPoint.position;
+            GetComponent<Rigidbody>().velocity = Vector3.zero;
         }
        
 	}

@@ -164,9 +164,12 @@ public class GameTests {
 		Frames (1);
 		Assert.Equal (-49, ball.position.y);
 		Assert.Equal (0, Alpha ());
+		Rigidbody body = ball.GetComponent<Rigidbody> ();
+		body.velocity = new Vector3 (0, -30, 0);
 		ball.position = new Vector3 (0, -51, 0);
 		Frames (1);
 		Assert.Equal (start, ball.position);
+		Assert.Equal (Vector3.zero, body.velocity);
 		Assert.Equal (1, Alpha ());
 		Frames (48);
 		Assert.Equal (1, Alpha ());

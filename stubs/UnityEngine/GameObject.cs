@@ -102,6 +102,11 @@ namespace UnityEngine {
 	public class Collider : Component {
 	}
 
+	// The ball's body: no physics runs here, so its speed is what the host or the scripts set.
+	public class Rigidbody : Component {
+		public Vector3 velocity;
+	}
+
 	// World position and rotation; the children are enumerated as in Unity.
 	public class Transform : Component, IEnumerable {
 
